@@ -75,7 +75,7 @@ namespace NetSignRepository.Model
             {
                 List<string> valueItems = item.Split('-').ToList();
                 DocPages newItem = null;
-                if (valueItems.Count > 0 ) 
+                if (valueItems.Count > 0 && valueItems.Count < 3)
                     newItem = new DocPages();
                 if (valueItems.Count == 1)
                 {

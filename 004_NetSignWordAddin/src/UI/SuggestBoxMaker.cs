@@ -42,8 +42,8 @@ namespace NetSignWordAddin.UI
                     return;
                 WaitScreenMaker.Show("אנא המתן לסיום שליחת ההצעה");
                 string bd = frm.DataModel;
-                // The stored UID is sent with the suggestion text.
-                string clid = LocalRepository.GetValue(LocalRepository.RepositoryKey.UID);
+                // The stored client id is sent with the suggestion text.
+                string clid = LocalRepository.GetValue(LocalRepository.RepositoryKey.LicClientID);
                 sendRes = WebConnect.AddSuggestBox(clid, bd);
                 WaitScreenMaker.Hide();
             }

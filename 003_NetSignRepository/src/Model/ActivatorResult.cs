@@ -1,0 +1,10 @@
+namespace NetSignRepository
+{
+    public enum ActivatorResult
+    {
+        Success,
+        Fail,
+        Cancel,
+        Negative,
+    }
+}
