@@ -155,7 +155,7 @@ namespace NetSignRepository.PDF
 
 
             //combine all PDFs
-            List<DocItem> FullTocItems = new List<DocItem>(TocItems);
+            List<DocItem> FullTocItems = new List<DocItem>();
 
             DocItem plea = new DocItem
             {
