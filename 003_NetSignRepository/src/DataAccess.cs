@@ -307,6 +307,7 @@ namespace NetSignRepository
             dtNumeric,
             dtDate,
             dtDateTime,
+            dtUnicode,
         }
 
         public string Field;
@@ -329,11 +330,12 @@ namespace NetSignRepository
                 case enmDataTypes.dtNumeric:
                     return Field;
                 case enmDataTypes.dtText:
+                case enmDataTypes.dtUnicode:
                     return Field;
                 case enmDataTypes.dtDate:
                 case enmDataTypes.dtDateTime:
                     System.DateTime dtDate = new System.DateTime();
-                    if (System.DateTime.TryParse(Value, out dtDate))
+                    if (TryParseDate(Value, out dtDate))
                     {
                         return Field;
                     }
@@ -352,16 +354,18 @@ namespace NetSignRepository
                     return Value;
                 case enmDataTypes.dtText:
                     return "'" + Value.Replace("'", "''") + "'";
+                case enmDataTypes.dtUnicode:
+                    return "N'" + Value.Replace("'", "''") + "'";
                 case enmDataTypes.dtDate:
                     System.DateTime oDate123499999 = new System.DateTime();
-                    if (System.DateTime.TryParse(Value, out oDate123499999))
+                    if (TryParseDate(Value, out oDate123499999))
                     {
                         return "'" + oDate123499999.ToString("yyyyMMdd") + "'";
                     }
                     break;
                 case enmDataTypes.dtDateTime:
                     System.DateTime oDate;
-                    if (System.DateTime.TryParse(Value, out oDate))
+                    if (TryParseDate(Value, out oDate))
                     {
                         return "'" + oDate.ToString("yyyyMMdd HH:mm:ss") + "'";
                     }
@@ -371,6 +375,15 @@ namespace NetSignRepository
             }
 
             return "";
+        }
+
+        /// <summary>
+        /// Takes the current culture's dates and "yyyyMMdd", the form ActModel passes.
+        /// </summary>
+        private static bool TryParseDate(string value, out System.DateTime date)
+        {
+            return System.DateTime.TryParse(value, out date)
+                || System.DateTime.TryParseExact(value, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date);
         }
     }
 }

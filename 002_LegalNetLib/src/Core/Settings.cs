@@ -1,6 +1,6 @@
 using LegalNetLib.Data;
 using LegalNetLib.Shared;
-using LegalCypherLib;
+using NetSignRepository.Shared;
 
 namespace LegalNetLib.Core
 {
@@ -85,9 +85,7 @@ namespace LegalNetLib.Core
         public static string GetAzureValue(AzureKey key)
         {
             string text = RegData.RegGetCU(key.ToString(), "");
-
-            Crypto cp = new Crypto();
-            return cp.Decrypt(text, "");
+            return StringCipher.Decrypt(text, "");
         }
 
 

@@ -3,7 +3,7 @@ using Microsoft.Win32;
 
 using LegalNetLib.Shared;
 using LegalNetLib.Data;
-using LegalCypherLib;
+using NetSignRepository.Shared;
 
 namespace LegalNetLib.Data
 {
@@ -36,14 +36,12 @@ namespace LegalNetLib.Data
             get
             {
                 string db_cypher = GetValue(enumRepositoryKeyStore.OFFICEID.ToString(), "");
-                Crypto encryptor = new Crypto();
-                return encryptor.Decrypt(db_cypher, "");
+                return StringCipher.Decrypt(db_cypher, "");
             }
 
             set
             {
-                Crypto encryptor = new Crypto();
-                string sendString = encryptor.Encrypt(value, "");
+                string sendString = StringCipher.Encrypt(value, "");
                 SetValue(enumRepositoryKeyStore.OFFICEID.ToString(), sendString);
             }
         }
@@ -53,14 +51,12 @@ namespace LegalNetLib.Data
             get
             {
                 string db_cypher = GetValueProfile(enumRepositoryKeyStore.CurrentLicNumHozKL.ToString(), "");
-                Crypto encryptor = new Crypto();
-                return encryptor.Decrypt(db_cypher, "");
+                return StringCipher.Decrypt(db_cypher, "");
             }
 
             set
             {
-                Crypto encryptor = new Crypto();
-                string sendString = encryptor.Encrypt(value, "");
+                string sendString = StringCipher.Encrypt(value, "");
                 SetValueProfile(enumRepositoryKeyStore.CurrentLicNumHozKL.ToString(), sendString);
             }
         }

@@ -5,6 +5,12 @@ using LegalNetLib.Core;
 using LegalNetLib.Shared;
 using System.IO;
 using System.Collections;
+using System.Data;
+using BaseCommandItem = NetSignRepository.BaseCommandItem;
+using InsertCommand = NetSignRepository.InsertCommand;
+using InsertItem = NetSignRepository.InsertItem;
+using UpdateCommand = NetSignRepository.UpdateCommand;
+using UpdateItem = NetSignRepository.UpdateItem;
 
 namespace LegalNetLib.Models
 {

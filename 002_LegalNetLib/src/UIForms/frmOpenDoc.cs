@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Diagnostics;
-using LegalNetLib.Utils;
 using System.Threading.Tasks;
 
 namespace LegalNetLib.UIForms

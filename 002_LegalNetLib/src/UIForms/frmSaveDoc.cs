@@ -7,7 +7,6 @@ using LegalNetLib.UIModels;
 using System.Runtime.InteropServices;
 using LegalNetLib.Core;
 using LegalNetLib.Models;
-using LegalNetLib.BLL;
 using LegalNetLib.Data;
 using System.Diagnostics;
 using System.Reflection;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using LegalNetLib.Models;
-using LegalNetLib.Utils;
 
 namespace LegalNetLib.UIForms
 {
