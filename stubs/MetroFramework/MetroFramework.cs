@@ -36,6 +36,22 @@ namespace MetroFramework.Controls
         public bool UseSelectable { get; set; }
         public MetroColorStyle Style { get; set; }
         public MetroThemeStyle Theme { get; set; }
+
+        /// <summary>
+        /// Raises Click before the button's DialogResult reaches the form: under Mono the form
+        /// starts closing as soon as it gets a result, and the dialogs' Click handlers decide
+        /// whether it may close.
+        /// </summary>
+        protected override void OnClick(System.EventArgs e)
+        {
+            DialogResult result = DialogResult;
+            DialogResult = DialogResult.None;
+            base.OnClick(e);
+            DialogResult = result;
+            Form form = FindForm();
+            if (form != null && result != DialogResult.None)
+                form.DialogResult = result;
+        }
     }
 
     public class MetroLabel : Label

@@ -22,6 +22,7 @@ namespace NetSign.Tests.NetSignRepository
     /// Signing with a software certificate that the test imports into the user's store with Mono's
     /// certmgr (the test command gives the tests a store of their own through XDG_CONFIG_HOME).
     /// </summary>
+    [Collection("Pdf")]
     public class SigningTests
     {
         private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "NetSignSign", Guid.NewGuid().ToString())).FullName;

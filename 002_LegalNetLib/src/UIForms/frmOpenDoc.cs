@@ -76,7 +76,7 @@ namespace LegalNetLib.UIForms
 
     void frmOpenDoc_Shown(object sender, EventArgs e)
     {
-            SetForegroundWindow(this.Handle);
+            this.Activate();
             // Started from Shown so the window is visible before the tree fills; runs on a
             // thread-pool task.
             Task.Factory.StartNew(() => matterTree1.LoadData());

@@ -47,7 +47,7 @@ namespace LegalNetLib.UIForms
 
         private void frmSaveDoc_Shown(object sender, EventArgs e)
         {
-            SetForegroundWindow(this.Handle);
+            this.Activate();
             Task.Factory.StartNew(() =>
                 {
                     this.MatterTree.LoadData();

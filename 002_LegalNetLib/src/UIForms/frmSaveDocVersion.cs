@@ -74,7 +74,7 @@ namespace LegalNetLib.UIForms
 
     void frmOpenDoc_Shown(object sender, EventArgs e)
     {
-            SetForegroundWindow(this.Handle);
+            this.Activate();
             // Tree loading starts only after the first display, on a background task, so the form
             // appears before the data arrives.
             Task.Factory.StartNew(() => MatterTree.LoadData());

@@ -54,7 +54,7 @@ namespace LegalNetLib.UIForms
         /// </summary>
         void frmSaveDoc_Shown(object sender, EventArgs e)
         {
-            SetForegroundWindow(this.Handle);
+            this.Activate();
 
             Task.Factory.StartNew(() =>
             {
