@@ -10,11 +10,6 @@ namespace NetSign.Tests.DataUI
 {
     public class InputTests
     {
-        private static T Field<T>(Input input, string name)
-        {
-            return (T)typeof(Input).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(input);
-        }
-
         private static void Raise(Control control, string method, EventArgs args)
         {
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
@@ -23,49 +18,58 @@ namespace NetSign.Tests.DataUI
         [Fact]
         public void PickingFromTheKeyValueListSetsTheSelectedItemAndRaisesListChange()
         {
-            using (var form = new Form())
+            Ui.Run(() =>
             {
-                var input = new Input { InputType = Input.InputTypes.ListKeyValue };
-                form.Controls.Add(input);
-                form.Show();
-                input.FillKeyValueItems(new Dictionary<int, string> { { 7, "Tel Aviv court" }, { 9, "Haifa court" } });
-                ListChangedEventArgs changed = null;
-                input.EventListChange += (s, e) => changed = e;
-                var txt = Field<TextBox>(input, "txt");
+                using (var form = new Form())
+                {
+                    var input = new Input { InputType = Input.InputTypes.ListKeyValue };
+                    form.Controls.Add(input);
+                    form.Show();
+                    input.FillKeyValueItems(new Dictionary<int, string> { { 7, "Tel Aviv court" }, { 9, "Haifa court" } });
+                    ListChangedEventArgs changed = null;
+                    input.EventListChange += (s, e) => changed = e;
+                    var txt = Ui.Field<TextBox>(input, "txt");
 
-                Raise(txt, "OnKeyDown", new KeyEventArgs(Keys.F5));
-                Raise(txt, "OnKeyDown", new KeyEventArgs(Keys.Down));
-                Raise(txt, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    Raise(txt, "OnKeyDown", new KeyEventArgs(Keys.F5));
+                    Raise(txt, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                    Raise(txt, "OnKeyDown", new KeyEventArgs(Keys.Enter));
 
-                Assert.Equal(new KeyValuePair<int, string>(9, "Haifa court"), input.SelectedKeyValueItem);
-                Assert.Equal(9, changed.NewIndex);
-                Assert.Equal("Haifa court", input.Text);
-            }
+                    Assert.Equal(new KeyValuePair<int, string>(9, "Haifa court"), input.SelectedKeyValueItem);
+                    Assert.Equal(9, changed.NewIndex);
+                    Assert.Equal("Haifa court", input.Text);
+                }
+            });
         }
 
         [Fact]
         public void FilePathKeepsThePathInValueAndDeleteClearsBoth()
         {
-            var input = new Input { InputType = Input.InputTypes.FilePath };
-            input.Value = "/tmp/report.pdf";
-            input.Text = "report";
-            Assert.Equal("/tmp/report.pdf", input.Value);
+            Ui.Run(() =>
+            {
+                var input = new Input { InputType = Input.InputTypes.FilePath };
+                input.Value = "/tmp/report.pdf";
+                input.Text = "report";
+                Assert.Equal("/tmp/report.pdf", input.Value);
 
-            bool validated = false;
-            input.EventValidated += (s, e) => validated = true;
-            Raise(Field<TextBox>(input, "txt"), "OnKeyUp", new KeyEventArgs(Keys.Delete));
+                bool validated = false;
+                input.EventValidated += (s, e) => validated = true;
+                Raise(Ui.Field<TextBox>(input, "txt"), "OnKeyUp", new KeyEventArgs(Keys.Delete));
 
-            Assert.True(validated);
-            Assert.Equal("", input.Value);
-            Assert.Equal("", input.Text);
+                Assert.True(validated);
+                Assert.Equal("", input.Value);
+                Assert.Equal("", input.Text);
+            });
         }
 
         [Fact]
         public void DateTextIsMirroredIntoValue()
         {
-            var input = new Input { InputType = Input.InputTypes.Date };
-            input.Text = "01/02/25";
-            Assert.Equal("01/02/25", input.Value);
+            Ui.Run(() =>
+            {
+                var input = new Input { InputType = Input.InputTypes.Date };
+                input.Text = "01/02/25";
+                Assert.Equal("01/02/25", input.Value);
+            });
         }
 
         [Theory]
@@ -75,9 +79,12 @@ namespace NetSign.Tests.DataUI
         [InlineData("*", "All files *.*|*.*")]
         public void FilePathFilterStringBuildsDialogFilters(string filter, string expected)
         {
-            var input = new Input { FilePathFilter = new[] { filter } };
-            var result = typeof(Input).GetMethod("FilePathFilterString", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, null);
-            Assert.Equal(expected, result);
+            Ui.Run(() =>
+            {
+                var input = new Input { FilePathFilter = new[] { filter } };
+                var result = typeof(Input).GetMethod("FilePathFilterString", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, null);
+                Assert.Equal(expected, result);
+            });
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using Xunit;
 
@@ -21,10 +20,7 @@ namespace NetSign.Tests.LegalNetLib
 
         public LegalDatabase()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = NetSignServiceStandIn.FreePort();
             server = SqlServer.Program.Start(port, dbFile);
             SqlServer.Program.WriteClientSettings(port, SharedFolder, User);
 
@@ -54,10 +50,5 @@ namespace NetSign.Tests.LegalNetLib
         {
             server.Stop();
         }
-    }
-
-    [CollectionDefinition("Legal")]
-    public class LegalCollection : ICollectionFixture<LegalDatabase>
-    {
     }
 }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NetSign.Tests.LegalNetLib
 {
-    [Collection("Legal")]
+    [Collection("NetSign")]
     public class LegalNetLibTests
     {
         private readonly LegalDatabase legal;

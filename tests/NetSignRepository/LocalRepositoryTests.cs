@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NetSign.Tests.NetSignRepository
 {
-    [Collection("Repository")]
+    [Collection("NetSign")]
     public class LocalRepositoryTests
     {
         [Fact]

@@ -10,10 +10,7 @@ using Xunit;
 
 namespace NetSign.Tests.NetSignRepository
 {
-    /// <summary>
-    /// iTextSharp's font cache is not safe across threads, so the PDF tests run one at a time.
-    /// </summary>
-    [Collection("Pdf")]
+    [Collection("NetSign")]
     public class PdfTests
     {
         private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "NetSignPdf", Guid.NewGuid().ToString())).FullName;

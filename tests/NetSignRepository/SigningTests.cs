@@ -10,6 +10,7 @@ using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Cms;
 using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
@@ -22,7 +23,7 @@ namespace NetSign.Tests.NetSignRepository
     /// Signing with a software certificate that the test imports into the user's store with Mono's
     /// certmgr (the test command gives the tests a store of their own through XDG_CONFIG_HOME).
     /// </summary>
-    [Collection("Pdf")]
+    [Collection("NetSign")]
     public class SigningTests
     {
         private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "NetSignSign", Guid.NewGuid().ToString())).FullName;
@@ -31,7 +32,15 @@ namespace NetSign.Tests.NetSignRepository
         {
             var keys = new RsaKeyPairGenerator();
             keys.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(new SecureRandom(), 2048));
-            var pair = keys.GenerateKeyPair();
+            // Mono keeps a key whose numbers are all of full length (no leading zero byte); others
+            // lose their private part in its store.
+            Org.BouncyCastle.Crypto.AsymmetricCipherKeyPair pair;
+            RsaPrivateCrtKeyParameters key;
+            do
+            {
+                pair = keys.GenerateKeyPair();
+                key = (RsaPrivateCrtKeyParameters)pair.Private;
+            } while (key.Exponent.BitLength <= 2040 || new[] { key.P, key.Q, key.DP, key.DQ, key.QInv }.Any(n => n.BitLength <= 1016));
             var generator = new X509V3CertificateGenerator();
             var name = new X509Name("CN=Test Lawyer");
             generator.SetSerialNumber(BigInteger.One);
@@ -54,7 +63,7 @@ namespace NetSign.Tests.NetSignRepository
             return imported;
         }
 
-        private static void RemoveUserCertificate(X509Certificate2 certificate)
+        internal static void RemoveUserCertificate(X509Certificate2 certificate)
         {
             var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);

@@ -1,6 +1,4 @@
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using NetSignRepository;
 using NetSignRepository.Model;
 using NetSignRepository.NetSignWebServices;
@@ -11,26 +9,14 @@ namespace NetSign.Tests.NetSignRepository
     /// <summary>
     /// WebConnect against the stand-in service, which refuses every licence call.
     /// </summary>
-    public class WebConnectTests : System.IDisposable
+    [Collection("NetSign")]
+    public class WebConnectTests
     {
-        private readonly HttpListener service;
-        private readonly string suggestions = Path.GetTempFileName();
+        private readonly NetSignServiceStandIn service;
 
-        public WebConnectTests()
+        public WebConnectTests(NetSignServiceStandIn service)
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            service = NetSignService.Program.Start(port, suggestions);
-            var settings = typeof(NetSignWS).Assembly.GetType("NetSignRepository.Properties.Settings");
-            var current = (System.Configuration.ApplicationSettingsBase)settings.GetProperty("Default").GetValue(null);
-            current["NetSignRepository_NetSignWebServices_NetSignWS"] = string.Format("http://127.0.0.1:{0}/NetSignWS.asmx", port);
-        }
-
-        public void Dispose()
-        {
-            service.Close();
+            this.service = service;
         }
 
         [Fact]
@@ -46,7 +32,7 @@ namespace NetSign.Tests.NetSignRepository
             Assert.Equal("קוד רישום לא תואם", error);
 
             Assert.True(WebConnect.AddSuggestBox("client-7", "הצעה <לשיפור>"));
-            Assert.Equal("client-7\tהצעה <לשיפור>", File.ReadAllText(suggestions).Trim());
+            Assert.EndsWith("client-7\tהצעה <לשיפור>", File.ReadAllText(service.SuggestionsFile).Trim());
         }
     }
 }

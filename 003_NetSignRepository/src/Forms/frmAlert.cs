@@ -22,7 +22,7 @@ namespace NetSignRepository.Forms
         {
             Text = title;
             Result = FinalizeResult.Cancel;
-            AddLine(title, Color.Black).Font = new Font(Font, FontStyle.Bold);
+            AddLine(title, Color.Black, true);
             AddLine(text, Color.Black);
             AcceptButton = AddButton("אישור", () => Answer(FinalizeResult.OK));
             AddButton("כן", () => Answer(FinalizeResult.Positive));

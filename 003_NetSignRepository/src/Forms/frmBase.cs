@@ -10,8 +10,9 @@ namespace NetSignRepository.Forms
     /// </summary>
     public class frmBase : Form
     {
-        protected readonly TableLayoutPanel Body = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Dock = DockStyle.Fill, Padding = new Padding(10) };
-        protected readonly FlowLayoutPanel Buttons = new FlowLayoutPanel { AutoSize = true, Dock = DockStyle.Bottom, Padding = new Padding(10) };
+        protected readonly FlowLayoutPanel Body = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, Padding = new Padding(10, 10, 10, 0) };
+        protected readonly FlowLayoutPanel Buttons = new FlowLayoutPanel { WrapContents = false, AutoSize = true, Padding = new Padding(10) };
+        private readonly FlowLayoutPanel page = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true };
 
         public frmBase()
         {
@@ -21,26 +22,31 @@ namespace NetSignRepository.Forms
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
             Font = new Font("Tahoma", 10F);
-            Controls.Add(Body);
-            Controls.Add(Buttons);
+            page.Controls.Add(Body);
+            page.Controls.Add(Buttons);
+            Controls.Add(page);
         }
 
-        protected Label AddLine(string text, Color color)
+        /// <summary>
+        /// A line of text, wrapped at 520 pixels.
+        /// </summary>
+        protected Label AddLine(string text, Color color, bool bold = false)
         {
             var label = new Label { Text = text, AutoSize = true, MaximumSize = new Size(520, 0), ForeColor = color, Margin = new Padding(3, 6, 3, 6) };
+            if (bold)
+                label.Font = new Font(Font, FontStyle.Bold);
             Body.Controls.Add(label);
-            Body.SetColumnSpan(label, 2);
             return label;
         }
 
         protected TextBox AddField(string caption, string value)
         {
-            var box = new TextBox { Text = value, Width = 280 };
-            Body.Controls.Add(new Label { Text = caption, AutoSize = true, Margin = new Padding(3, 6, 3, 3) });
-            Body.Controls.Add(box);
+            var box = new TextBox { Text = value, Width = 300 };
+            var row = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
+            row.Controls.Add(new Label { Text = caption, Width = 200, Margin = new Padding(3, 6, 3, 3) });
+            row.Controls.Add(box);
+            Body.Controls.Add(row);
             return box;
         }
 
@@ -50,6 +56,15 @@ namespace NetSignRepository.Forms
             button.Click += (s, e) => onClick();
             Buttons.Controls.Add(button);
             return button;
+        }
+
+        /// <summary>
+        /// Sizes the dialog to its fields and buttons.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            ClientSize = page.GetPreferredSize(Size.Empty);
+            base.OnLoad(e);
         }
 
         /// <summary>

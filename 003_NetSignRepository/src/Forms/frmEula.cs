@@ -13,7 +13,6 @@ namespace NetSignRepository.Forms
             Text = "הסכם רישיון";
             var eula = new RichTextBox { ReadOnly = true, Size = new Size(520, 360), Rtf = Properties.Resources.EulaRtf };
             Body.Controls.Add(eula);
-            Body.SetColumnSpan(eula, 2);
             CancelButton = AcceptButton = AddButton("סגור", () => Finish(DialogResult.OK));
         }
     }

@@ -42,7 +42,6 @@ namespace NetSignRepository.Forms
             annexes.AfterLabelEdit += (s, e) => { if (e.Label != null) Annex(annexes.Items[e.Item]).Name = e.Label; };
             annexes.SelectedIndexChanged += (s, e) => annexPages.Text = Selected() == null ? "" : Selected().PageSpanToString();
             Body.Controls.Add(annexes);
-            Body.SetColumnSpan(annexes, 2);
             foreach (DocItem item in pleaDoc.Documents)
                 annexes.Items.Add(Row(item));
 
@@ -54,7 +53,6 @@ namespace NetSignRepository.Forms
             tools.Controls.Add(Tool("למעלה", null, () => Move(-1)));
             tools.Controls.Add(Tool("למטה", null, () => Move(1)));
             Body.Controls.Add(tools);
-            Body.SetColumnSpan(tools, 2);
             annexPages = AddField("עמודי הנספח (ריק = הכל)", "");
             error = AddLine("", Color.Red);
 

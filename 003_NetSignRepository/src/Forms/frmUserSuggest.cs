@@ -25,7 +25,6 @@ namespace NetSignRepository.Forms
             Result = FinalizeResult.Cancel;
             AddLine("נשמח לשמוע את הצעתך לשיפור הסרגל", Color.Black);
             Body.Controls.Add(text);
-            Body.SetColumnSpan(text, 2);
             AddButton("שלח", () => { Result = FinalizeResult.OK; Finish(DialogResult.OK); });
             CancelButton = AddButton("ביטול", () => Finish(DialogResult.Cancel));
         }

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualStudio.Tools.Applications;
 using Microsoft.Office.Tools.Word;
 using Microsoft.Office.Tools;
 using System.Windows;

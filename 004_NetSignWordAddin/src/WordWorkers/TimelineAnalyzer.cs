@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Microsoft.VisualStudio.Tools.Applications;
 using Microsoft.Office.Tools.Word;
 using Microsoft.Office.Tools;
 using System.Windows;
@@ -17,7 +16,6 @@ using NetSignRepository.Forms;
 using NetSignRepository.Shared;
 using NetSignRepository.Sign;
 using NetSignRepository.PDF;
-using NetSignRepository.CloudDoc;
 using Common.Logger;
 
 
