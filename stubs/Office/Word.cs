@@ -12,6 +12,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("WordHost")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("NetSign.Tests")]
 
 namespace Microsoft.Office.Interop.Word
 {
@@ -86,10 +87,10 @@ namespace Microsoft.Office.Interop.Word
                     text.Add(after[b++]);
                     a++;
                 }
-                else if (b < after.Length && (a == before.Length || lcs[a, b + 1] >= lcs[a + 1, b]))
-                    text.Add("[+" + after[b++] + "+]");
-                else
+                else if (a < before.Length && (b == after.Length || lcs[a + 1, b] >= lcs[a, b + 1]))
                     text.Add("[-" + before[a++] + "-]");
+                else
+                    text.Add("[+" + after[b++] + "+]");
             }
             Document result = Documents.Add();
             result.SetText(string.Join(" ", text).Replace(" \r ", "\r"));

@@ -22,6 +22,7 @@ namespace NetSign.Tests.NetSignWordAddin
         });
 
         public readonly Microsoft.Office.Interop.Word.Application Word = new Microsoft.Office.Interop.Word.Application();
+        public readonly ThisAddIn AddIn;
         public readonly RibbonLegal Ribbon;
         public readonly string DocumentPath = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "NetSignDocs", Guid.NewGuid().ToString())).FullName, "בקשה לדחייה.docx");
         public string RefusalShown;
@@ -33,8 +34,8 @@ namespace NetSign.Tests.NetSignWordAddin
             document.Content.Text = "בקשה לדחיית מועד דיון\rביום 12/05/2026 הוגשה התביעה.";
             document.SaveAs2(DocumentPath);
 
-            var addIn = new ThisAddIn(new Microsoft.Office.Tools.Word.ApplicationFactory(), Word);
-            Ribbon = (RibbonLegal)addIn.CreateRibbonObjects()[0];
+            AddIn = new ThisAddIn(new Microsoft.Office.Tools.Word.ApplicationFactory(), Word);
+            Ribbon = (RibbonLegal)AddIn.CreateRibbonObjects()[0];
             int shown = 0;
             Ui.When<frmNewCustomer>(form =>
             {
@@ -47,15 +48,25 @@ namespace NetSign.Tests.NetSignWordAddin
                 RefusalShown = Ui.Field<Label>(form, "error").Text;
                 return Ui.Click(form, "ביטול");
             });
-            addIn.OnStartup();
+            AddIn.OnStartup();
         }
 
         /// <summary>
         /// Clicks a ribbon button as the user does: its handler runs with the button as sender.
         /// </summary>
-        public void Press(string handler)
+        public void Press(string handler, object sender = null)
         {
-            Ui.Call(Ribbon, handler, null, null);
+            Ui.Call(Ribbon, handler, sender, null);
+        }
+
+        /// <summary>
+        /// A new document with these paragraphs, the active one.
+        /// </summary>
+        public Document NewDocument(params string[] paragraphs)
+        {
+            Document document = Word.Documents.Add();
+            document.Content.Text = string.Join("\r", paragraphs);
+            return document;
         }
     }
 }

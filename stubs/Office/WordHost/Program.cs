@@ -11,7 +11,7 @@ using NetSignWordAddin;
 
 namespace WordHost
 {
-    public class HostWindow : System.Windows.Forms.Form
+    public partial class HostWindow : System.Windows.Forms.Form
     {
         private readonly Microsoft.Office.Interop.Word.Application word;
         private readonly ThisAddIn addIn;
@@ -90,7 +90,7 @@ namespace WordHost
                 offset += paragraph.Text.Length + 1;
             }
             page.Select(Math.Min(start, page.TextLength), length);
-            status.Text = doc == null ? "" : doc.FullName + (doc.Pictures.Count == 0 ? "" : "   |   תמונות: " + string.Join(", ", doc.Pictures));
+            status.Text = doc == null ? "" : doc.FullName + (doc.Pictures.Count == 0 ? "" : "   |   תמונות: " + string.Join(", ", doc.Pictures)) + "   |   " + Format(word.Selection.Paragraphs[1]);
 
             panes.Controls.Clear();
             foreach (var pane in addIn.CustomTaskPanes.Where(p => p.Visible))
@@ -100,6 +100,17 @@ namespace WordHost
                 panes.Controls.Add(new Label { Text = pane.Title, Dock = DockStyle.Top });
             }
             panes.Visible = panes.Controls.Count > 0;
+        }
+    }
+
+    partial class HostWindow
+    {
+        /// <summary>
+        /// The selected paragraph's layout, as the status line shows it.
+        /// </summary>
+        private static string Format(Paragraph p)
+        {
+            return string.Format("רמת מספור {0}{1}{2}, הזחה {3}/{4}", p.ListLevel, p.Bold ? ", מודגש" : "", p.Italic ? ", נטוי" : "", p.LeftIndent, p.RightIndent);
         }
     }
 
