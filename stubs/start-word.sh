@@ -6,7 +6,7 @@
 # Usage: bash stubs/start-word.sh [document.docx]   (data in $NETSIGN_DATA, default ~/netsign-data)
 set -e
 cd "$(dirname "$0")/.."
-dotnet build NetSign.slnx -v q -nologo >/dev/null
+dotnet build NetSign.slnx -v q -nologo
 export MONO_IOMAP=all
 export PATH="$PWD/stubs/bin:$PATH"
 data=${NETSIGN_DATA:-$HOME/netsign-data}
