@@ -464,19 +464,15 @@ namespace Microsoft.Office.Interop.Word
 
         public void InsertBefore(string text)
         {
-            int end = End;
             new Range(document, story, Start, Start).Text = text;
-            End = end + text.Length;
+            End += text.Length;
         }
 
         public void InsertAfter(string text)
         {
-            int start = Start, end = End;
-            bool paragraphEnd = Text.EndsWith("\r");
-            int at = paragraphEnd ? End - 1 : End;
+            int at = Text.EndsWith("\r") ? End - 1 : End;
             new Range(document, story, at, at).Text = text;
-            Start = start;
-            End = end + text.Length;
+            End += text.Length;
         }
 
         internal IEnumerable<Paragraph> ParagraphsIn()

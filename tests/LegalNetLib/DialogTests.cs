@@ -91,23 +91,24 @@ namespace NetSign.Tests.LegalNetLib
             });
         }
 
+        /// <summary>
+        /// Once the save dialog's tree is filled, chooses case 1001 and saves.
+        /// </summary>
+        internal static bool SaveInTheFirstCase(frmSaveDoc form)
+        {
+            var tv = Ui.Field<TreeView>(Ui.Field<MatterTree>(form, "MatterTree"), "tv");
+            if (tv.Nodes.Count != 1 || tv.Nodes[0].Nodes.Count < 4)
+                return false;
+            tv.SelectedNode = tv.Nodes[0].Nodes[3];
+            return Ui.Click(form, "שמור");
+        }
+
         [Fact]
         public void SavingInACaseInsertsItsRowAndGivesTheDocumentsPath()
         {
             Ui.Run(() =>
             {
-                var timer = new Timer { Interval = 200 };
-                timer.Tick += (s, e) =>
-                {
-                    var form = Application.OpenForms.OfType<frmSaveDoc>().FirstOrDefault();
-                    var tv = form == null ? null : Ui.Field<TreeView>(Ui.Field<MatterTree>(form, "MatterTree"), "tv");
-                    if (tv == null || tv.Nodes.Count != 1 || tv.Nodes[0].Nodes.Count < 4)
-                        return;
-                    timer.Stop();
-                    tv.SelectedNode = tv.Nodes[0].Nodes[3];
-                    Ui.Field<Button>(form, "metroButtonOK").PerformClick();
-                };
-                timer.Start();
+                Ui.When<frmSaveDoc>(SaveInTheFirstCase);
 
                 var flow = new DocWorkFlow();
                 string path = flow.SaveAsDocXInLegalDB(@"C:\docs\12_כתב הגנה.docx");

@@ -121,14 +121,7 @@ namespace NetSign.Tests.NetSignWordAddin
         {
             Ui.Run(() =>
             {
-                Ui.When<frmSaveDoc>(form =>
-                {
-                    var tv = Ui.Field<TreeView>(Ui.Field<MatterTree>(form, "MatterTree"), "tv");
-                    if (tv.Nodes.Count != 1 || tv.Nodes[0].Nodes.Count < 4)
-                        return false;
-                    tv.SelectedNode = tv.Nodes[0].Nodes[3];
-                    return Ui.Click(form, "שמור");
-                });
+                Ui.When<frmSaveDoc>(LegalNetLib.DialogTests.SaveInTheFirstCase);
                 host.Press("btnLegalSaveAs_Click");
 
                 string saved = host.Word.ActiveDocument.FullName.Replace('\\', '/');
