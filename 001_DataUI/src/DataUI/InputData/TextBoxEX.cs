@@ -16,7 +16,15 @@ namespace DataUI.InputData
         {
             WaterMarkColor = Color.Gray;
             TextChanged += (s, e) => Invalidate();
-            Leave += (s, e) => DrawWaterMark();
+            GotFocus += (s, e) => Invalidate();
+            LostFocus += (s, e) => Invalidate();
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == 0x000F) // WM_PAINT: the box has painted itself, the water mark goes on top.
+                DrawWaterMark();
         }
 
         public void DrawWaterMark()
