@@ -570,8 +570,9 @@ namespace Microsoft.Office.Interop.Word
             get
             {
                 Document document = application.ActiveDocument;
-                int length = document.Text.Length;
-                return new Range(document, document.Story, Math.Min(start, length), Math.Min(end, length));
+                // As in Word, a caret past the last paragraph mark stands before it, on the last paragraph.
+                int length = document.Text.Length, from = Math.Min(start, length - 1);
+                return new Range(document, document.Story, from, start < length ? Math.Min(end, length) : from);
             }
         }
 
