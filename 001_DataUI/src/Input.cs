@@ -415,6 +415,7 @@ public class Input : UserControl
         this.txt.BackColor = backColor;
 
         BorderPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+        Brush fill = BorderPen.Brush;
 
         int tbHeight = this.Height;
         int startTop = 0;
@@ -429,7 +430,7 @@ public class Input : UserControl
         // it. The extra width is 8 px, against 3 px in left-to-right layout.
         if (this.RightToLeft == RightToLeft.Yes)
         {
-            e.Graphics.FillRectangle(BorderPen.Brush, new Rectangle(
+            e.Graphics.FillRectangle(fill, new Rectangle(
                 this.btn.Left - 5, startTop, (txt.Width + btn.Width + seperator.Width + 8),
                 tbHeight));
 
@@ -444,7 +445,7 @@ public class Input : UserControl
         }
         else
         {
-            e.Graphics.FillRectangle(BorderPen.Brush, new Rectangle(
+            e.Graphics.FillRectangle(fill, new Rectangle(
                 this.txt.Left, startTop, (txt.Width + btn.Width + seperator.Width + 3),
                 tbHeight));
 
@@ -455,6 +456,9 @@ public class Input : UserControl
                     tbHeight - 1);
             }
         }
+
+        fill.Dispose();
+        BorderPen.Dispose();
 
         // The watermark is drawn after the fill, so the white background doesn't cover it.
         this.txt.DrawWaterMark();
@@ -802,15 +806,17 @@ public class Input : UserControl
         }
 
         DialogResult result = dialog.ShowDialog();
+        string fileName = dialog.FileName;
+        dialog.Dispose();
         // Only Cancel aborts. Any other result is taken as a choice. With multiselect, FileName is
         // the first selected file.
         if (result == DialogResult.Cancel)
             return;
 
-        this.Value = dialog.FileName;
+        this.Value = fileName;
         // Value keeps the full path. The box shows only the name without extension, e.g.
         // "C:\a\report.pdf" shows "report".
-        this.Text = Path.GetFileNameWithoutExtension(dialog.FileName);
+        this.Text = Path.GetFileNameWithoutExtension(fileName);
         this.RaiseEventValidated();
     }
 
@@ -933,6 +939,14 @@ public class Input : UserControl
         if (disposing && (this.components != null))
         {
             this.components.Dispose();
+        }
+        if (disposing && this.toolTipWindow != null)
+        {
+            this.toolTipWindow.Dispose();
+        }
+        if (disposing && this.toolTipMonthCalendar != null)
+        {
+            this.toolTipMonthCalendar.Dispose();
         }
         base.Dispose(disposing);
     }

@@ -32,6 +32,7 @@ namespace NetSignRepository
             catch (Exception ex)
             {
                 Helper.ErrLog(ex);
+                throw;
             }
         }
 
@@ -267,11 +268,6 @@ namespace NetSignRepository
             sb.AppendFormat("({0})", string.Join(",", FieldsList.ToArray()));
             sb.AppendLine("");
             sb.AppendFormat("VALUES({0})", string.Join(",", ValueList.ToArray()));
-            if (WhereStatement.Length > 0)
-            {
-                sb.AppendLine("");
-                sb.AppendFormat("WHERE {0}", WhereStatement);
-            }
             string strVal = sb.ToString();
             sb = null;
             return strVal;

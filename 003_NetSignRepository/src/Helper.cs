@@ -113,7 +113,7 @@ namespace NetSignRepository
         }
         public static string ToSqliteDateTime(DateTime value)
         {
-            return value.ToString("yyyy-MM-dd HH:mm:ss.sss");
+            return value.ToString("yyyy-MM-dd HH:mm:ss.fff");
         }
         public static DateTime FromSqliteDateTime(string value)
         {

@@ -34,8 +34,10 @@ namespace NetSignWordAddin
                 UI.PostActionMaker.PostAction(NetSignFile);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("שים לב! ארעה שגיאה בעת חתימת המסמך לנט המשפט\n\n" + ex.Message, "נט-סיין", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                Public.Helper.ErrLog(ex);
             }
             finally
             {

@@ -133,9 +133,19 @@ namespace Microsoft.Office.Interop.Word
             return documents.GetEnumerator();
         }
 
+        /// <summary>
+        /// As in Word, a document that is already open is activated and returned, not read again.
+        /// </summary>
         public Document Open(object FileName)
         {
-            var document = new Document(application, Path.GetFullPath((string)FileName));
+            string path = Path.GetFullPath((string)FileName);
+            Document open = documents.FirstOrDefault(d => d.FullName == path);
+            if (open != null)
+            {
+                Activate(open);
+                return open;
+            }
+            var document = new Document(application, path);
             document.Load();
             return Register(document);
         }

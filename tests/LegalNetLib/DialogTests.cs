@@ -41,8 +41,9 @@ namespace NetSign.Tests.LegalNetLib
                     var tree = new MatterTree { Dock = DockStyle.Fill };
                     form.Controls.Add(tree);
                     form.Show();
-                    tree.LoadData();
                     var tv = Ui.Field<TreeView>(tree, "tv");
+                    tv.SelectedNode = tv.Nodes[0];
+                    tree.LoadData();
                     Ui.Pump(() => tv.Nodes.Count == 1 && tv.Nodes[0].Nodes.Count > 3);
 
                     TreeNode root = tv.Nodes[0];

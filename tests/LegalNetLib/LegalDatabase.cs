@@ -29,7 +29,7 @@ namespace NetSign.Tests.LegalNetLib
             Insert("INSERT INTO tblCase (CaseID, CaseNum, CaseNumSort, CaseSubject, CustomerID, SueKind, CaseParentID, CaseOpenDate) VALUES (@p0, @p1, @p1, @p2, 1, 1, 1, @p3)", 2, "1001-1", "ערעור", "20260201");
             Insert("INSERT INTO tblCase (CaseID, CaseNum, CaseNumSort, CaseSubject, SueKind, CaseOpenDate) VALUES (@p0, @p1, @p1, @p2, 77, @p3)", 3, "2000", "תיקיית גבייה", "20260301");
             Insert("INSERT INTO tblCase (CaseID, CaseNum, CaseNumSort, CaseSubject, CustomerID, SueKind, CaseStatus, CaseOpenDate) VALUES (@p0, @p1, @p1, @p2, 1, 1, @p3, @p4)", 4, "1002", "חוזה שכירות", "סגור", "20260401");
-            Insert("INSERT INTO tblBankOwner (OwenrName, AuthReportsDeny, AuthCaseNewDeny) VALUES (@p0, 1, 0)", User);
+            Insert("INSERT INTO tblBankOwner (OwenrName, AuthReportsDeny, AuthCaseNewDeny, AuthOptionsDeny, AuthAlertRetainer, BlockInOutEdit) VALUES (@p0, 1, 0, 1, 0, 0)", User);
         }
 
         public void Insert(string sql, params object[] values)

@@ -70,6 +70,15 @@ namespace NetSign.Tests.LegalNetLib
         {
             Assert.True(Authorize.GetAuthValue(Authorize.enumAuthKey.AuthReportsDeny));
             Assert.False(Authorize.GetAuthValue(Authorize.enumAuthKey.AuthCaseNewDeny));
+            Assert.True(Authorize.GetAuthValue(Authorize.enumAuthKey.AuthOptionsDeny));
+            Assert.False(Authorize.GetAuthValue(Authorize.enumAuthKey.BlockInOutEdit));
+            Assert.False(Authorize.GetAuthValue(Authorize.enumAuthKey.AuthAlertRetainer));
+        }
+
+        [Fact]
+        public void DatesAreWrittenForStorageWithTheirMilliseconds()
+        {
+            Assert.Equal("2026-03-01 14:05:07.250", global::LegalNetLib.Shared.Helper.ToSqliteDateTime(new DateTime(2026, 3, 1, 14, 5, 7, 250)));
         }
 
         [Fact]

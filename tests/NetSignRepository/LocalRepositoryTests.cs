@@ -48,6 +48,18 @@ namespace NetSign.Tests.NetSignRepository
         }
 
         [Fact]
+        public void AnUpdateTurnedIntoAnInsertAddsItsRow()
+        {
+            var update = new UpdateCommand("LogDB") { WhereStatement = "Title = 'X'" };
+            update.Items.Add(new UpdateItem("Title", "CONVERTED", BaseCommandItem.enmDataTypes.dtText));
+            using (var db = new DataAccess())
+            {
+                db.ExecuteNonQuery(update.ConvertToInsert().ToString());
+                Assert.NotEqual("0", db.ExecuteScalar("SELECT COUNT(*) FROM LogDB WHERE Title = 'CONVERTED'"));
+            }
+        }
+
+        [Fact]
         public void ValidatorRefusesAStoredUserWithoutAValidLicence()
         {
             LocalRepository.SetValue(LocalRepository.RepositoryKey.UserEmail, "user@office.example");
@@ -83,6 +95,7 @@ namespace NetSign.Tests.NetSignRepository
         [InlineData("5-3", true, new int[0], "5-3")]
         [InlineData("3-5-7", true, new int[0], "")]
         [InlineData("1,a", false, new int[0], "")]
+        [InlineData("2,,4-", true, new[] { 2 }, "2")]
         public void SpansParseExpandAndPrint(string span, bool parsed, int[] pages, string printed)
         {
             var item = new DocItem();

@@ -82,6 +82,13 @@ namespace NetSign.Tests.NetSignWordAddin
                 var plea = new PleaDoc();
                 plea.Plea = new DocItem { FullName = host.DocumentPath, Name = "בקשה " + Guid.NewGuid().ToString("N").Substring(0, 6), AllPages = true };
                 plea.Documents.Add(new DocItem { FullName = PdfTests.MakePdf(Path.GetTempPath(), "annex" + Guid.NewGuid().ToString("N"), 2), Name = "נספח", AllPages = true });
+                // A second annex is a document the user has open in Word, with an edit not saved yet.
+                string openAnnex = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx");
+                var annex = host.NewDocument("נספח ב");
+                annex.SaveAs2(openAnnex);
+                annex.Content.Text = "נספח ב מתוקן";
+                plea.Documents.Add(new DocItem { FullName = openAnnex, Name = "נספח ב", AllPages = true });
+                host.Word.Documents.Open(FileName: host.DocumentPath);
                 LocalRepository.SaveEntity(plea, host.DocumentPath);
 
                 Ui.When<frmSignPlea>(form => Ui.Click(form, "הכן בקשה"));
@@ -89,13 +96,22 @@ namespace NetSign.Tests.NetSignWordAddin
                 host.Press("btnSignPlea_Click");
 
                 string built = Path.Combine(FileIO.GetDirectoryForPleaDocs().FullName, plea.Plea.Name + ".pdf");
-                Assert.Equal(1 + 1 + 1 + 2, new PdfWrapper().GetNumberOfPages(built));
+                Assert.Equal(1 + 1 + 1 + 2 + 1 + 1, new PdfWrapper().GetNumberOfPages(built));
+                Assert.Contains(annex, host.Word.Documents.Cast<Microsoft.Office.Interop.Word.Document>());
+                Assert.Equal("נספח ב מתוקן\r", annex.Content.Text);
             });
         }
 
         [Fact]
         public void PdfSignWritesASignedPdfOfTheDocument()
         {
+            // Without a certificate nothing is signed, and no finish dialog says otherwise.
+            bool waiting = true, finishShown = false;
+            Ui.Run(() => host.Press("btnPdfSignToPdf_Click"));
+            Ui.Pump(() => { Ui.Run(() => waiting = Application.OpenForms.OfType<frmWait>().Any()); return !waiting; });
+            Ui.Run(() => finishShown = Application.OpenForms.OfType<frmNetSignFinalize>().Any(form => form.Visible && Ui.Click(form, "סגור")));
+            Assert.False(finishShown);
+
             var certificate = SigningTests.ImportUserCertificate();
             try
             {

@@ -32,7 +32,7 @@ namespace DataUI
             
                 g.FillRectangle(brush, e.Bounds);
                 // Width and height minus one keep the right and bottom edges inside the bounds.
-                g.DrawRectangle(new Pen(Brushes.White, 1), 
+                g.DrawRectangle(Pens.White,
                     new Rectangle(e.Bounds.X, e.Bounds.Y,
                                   e.Bounds.Width - 1, e.Bounds.Height - 1));
                 Font boldFont = new Font(e.Font.FontFamily, 10, FontStyle.Bold);
@@ -45,17 +45,18 @@ namespace DataUI
                 int h = 0;
                 foreach (string line in lines)
                 {
-                    g.DrawString(line, new Font(boldFont, FontStyle.Bold), Brushes.White, new PointF(e.Bounds.X + 15, e.Bounds.Y + 15 + h));
+                    g.DrawString(line, boldFont, Brushes.White, new PointF(e.Bounds.X + 15, e.Bounds.Y + 15 + h));
                     // Lines start 15, 40 and 65 pixels down the 75-pixel box.
                     h += 25;
                 }
             }
             catch (Exception)
             { 
-                 g.DrawString(e.ToolTipText, new Font(boldFont, FontStyle.Bold), Brushes.White, new PointF(e.Bounds.X + 15, e.Bounds.Y + 15));
+                 g.DrawString(e.ToolTipText, boldFont, Brushes.White, new PointF(e.Bounds.X + 15, e.Bounds.Y + 15));
             }
 
             brush.Dispose();
+            boldFont.Dispose();
         }
     }
 }

@@ -84,17 +84,17 @@ namespace LegalNetLib.Core
             }
             if ((key == enumAuthKey.AuthOptionsDeny))
             {
-                colName = "AuthAlertRetainer";
+                colName = "AuthOptionsDeny";
             }
             if ((key == enumAuthKey.BlockInOutEdit))
             {
-                colName = "AuthOptionsDeny";
+                colName = "BlockInOutEdit";
             }
 
             //Bypass alert
             if ((key == enumAuthKey.AuthAlertRetainer))
             {
-                colName = "BlockInOutEdit";
+                colName = "AuthAlertRetainer";
             }
 
             if (key == enumAuthKey.AuthDisableCourtCalendaerEdit)

@@ -115,6 +115,7 @@ namespace LegalNetLib.Data
             }
             catch (Exception)
             {
+                this.BulkTransaction = null;
             }
         }
 

@@ -132,7 +132,7 @@ namespace LegalNetLib.Data
             /// </summary>
             string root = @"HKEY_CURRENT_USER";
             string companyPath = @"Software\Telrizo\Timin\LM";
-            return Registry.GetValue(root + @"\" + companyPath, key, defaultValue).ToString();
+            return (Registry.GetValue(root + @"\" + companyPath, key, defaultValue) ?? defaultValue).ToString();
         }
 
         public static void RegSetDWORD(string key, string value)
@@ -162,7 +162,7 @@ namespace LegalNetLib.Data
             /// </summary>
             string root = @"HKEY_CURRENT_USER";
             string companyPath = @"Software\Telrizo\Timin";
-            return Registry.GetValue(root + @"\" + companyPath, key, defaultValue).ToString();
+            return (Registry.GetValue(root + @"\" + companyPath, key, defaultValue) ?? defaultValue).ToString();
         }
 
         public static string RegGetCUFromPath(string path, string key, string defaultValue = "")

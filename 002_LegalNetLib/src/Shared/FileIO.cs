@@ -154,9 +154,7 @@ namespace LegalNetLib.Shared
                     throw new Exception("the file exist in destination and cannot be deleted: " + toFile);
                 }
 
-                // Passing the file path is fine here: a path with an extension is cut down to its
-                // folder before creating it.
-                CreateDirecotry(toFile);
+                Directory.CreateDirectory(Path.GetDirectoryName(toFile));
 
                 File.Copy(sFile, toFile);
 
@@ -259,7 +257,7 @@ namespace LegalNetLib.Shared
 
         /// <summary>
         /// When the target file cannot be deleted, ForceMoveByRename moves the file under a name
-        /// with a prefix, such as "0_a.pdf" and then "1_a.pdf", until a move works.
+        /// with a prefix, such as "0_a.pdf" and then "1_a.pdf", while the name it tried is taken.
         /// </summary>
         public static bool MoveFileSafe(FileInfo fi, DirectoryInfo TargetDir, bool ForceMoveByRename = false)
         {
@@ -296,6 +294,7 @@ namespace LegalNetLib.Shared
                         }
                         catch
                         {
+                            if (!File.Exists(TargetFile)) throw;
                             ExistFileDeleted = false;
                         }
                     }

@@ -103,8 +103,7 @@ namespace LegalNetLib.Shared
 
         public static string ToSqliteDateTime(DateTime value)
         {
-            // "sss" repeats the seconds, so 14:05:07 ends in ":07.07" rather than in milliseconds.
-            return value.ToString("yyyy-MM-dd HH:mm:ss.sss");
+            return value.ToString("yyyy-MM-dd HH:mm:ss.fff");
         }
 
         /// <summary>

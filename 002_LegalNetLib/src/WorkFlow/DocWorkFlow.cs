@@ -113,7 +113,11 @@ namespace LegalNetLib.WorkFlow
                 // The extension is always .docx. The path is then written back to the same row
                 // through the same DataAccess.
                 doc.Attachment = helper.GetDocFileName(doc.ID, data.FileName, data.FileName, ".docx");
-                if (string.IsNullOrEmpty(doc.Attachment)) throw new NullReferenceException("שמירת שורה בליגל נכשלה. ליגל לא הצליח לייצר שם מטרה למסמך המיועד");
+                if (string.IsNullOrEmpty(doc.Attachment))
+                {
+                    doc.DeleteFromDB(da);
+                    throw new NullReferenceException("שמירת שורה בליגל נכשלה. ליגל לא הצליח לייצר שם מטרה למסמך המיועד");
+                }
 
                 // עדכון מסלול הקובץ בדטבייס
                 

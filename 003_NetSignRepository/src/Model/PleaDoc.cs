@@ -74,6 +74,9 @@ namespace NetSignRepository.Model
             foreach (string item in pageItems)
             {
                 List<string> valueItems = item.Split('-').ToList();
+                // An empty item or a missing page number, as in "1,,3" or "3-", adds no span.
+                if (valueItems.Contains(""))
+                    continue;
                 DocPages newItem = null;
                 if (valueItems.Count > 0 && valueItems.Count < 3)
                     newItem = new DocPages();
@@ -88,8 +91,7 @@ namespace NetSignRepository.Model
                 if (valueItems.Count == 2)
                 {
                     // Only the first two parts of a dash pair are read; "3-5-7" splits into three
-                    // parts and adds no span, and a missing end like "3-" gives whatever
-                    // Helper.nzInt returns for the empty string.
+                    // parts and adds no span.
                     newItem.PageStart = Helper.nzInt(valueItems[0]);
                     newItem.PageEnd = Helper.nzInt(valueItems[1]);
                     newItem.ExistOnlyOnePage = false;

@@ -130,7 +130,8 @@ namespace NetSignRepository.PDF
                 NispahCoverPagePdf = NextWorkPdfFileName();
                 if (nispah.AllPages)
                 {
-                    ConvertDoc2PdfWrapper(nispah.TempPdfFile, NispahCoverPagePdf);
+                    if (!ConvertDoc2PdfWrapper(nispah.TempPdfFile, NispahCoverPagePdf))
+                        return false;
 
                 }
                 else

@@ -216,6 +216,7 @@ namespace NetSignRepository.Shared
                             }
                             catch
                             {
+                                if (!File.Exists(targetFileName)) throw;
                                 ok = false;
                             }
                         } while (ok == false);

@@ -93,7 +93,7 @@ namespace NetSignWordAddin.Public
 
             var doc = WordApp.ActiveDocument;
             var fileName = (object)fiDocX.FullName;
-            object wdFormat = WdSaveFormat.wdFormatDocument;
+            object wdFormat = WdSaveFormat.wdFormatXMLDocument;
             object missing = Type.Missing;
 
             doc.SaveAs2(ref fileName, ref wdFormat,
@@ -107,8 +107,8 @@ namespace NetSignWordAddin.Public
 
         /// <summary>
         /// If docFullName is not the active document, it is opened, exported and closed without
-        /// saving, so the user's open window is left unchanged. Errors are logged and false is
-        /// returned.
+        /// saving; a document the user already has open is exported and stays open. Errors are
+        /// logged and false is returned.
         /// </summary>
         public static bool SaveDocAsPdf(string docFullName, string pdfFullName)
         {
@@ -117,6 +117,7 @@ namespace NetSignWordAddin.Public
                 if (WordApp.ActiveDocument.FullName != docFullName)
                 {
                     var docs = WordApp.Documents;
+                    int openCount = docs.Count;
                     object object0 = (object)docFullName, object1 = (object)System.Type.Missing,
                         object2 = (object)System.Type.Missing,
                         object3 = (object)System.Type.Missing, object4 = (object)System.Type.Missing,
@@ -138,7 +139,8 @@ namespace NetSignWordAddin.Public
                     object15 = Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges;
                     object14 = (object)System.Type.Missing;
                     object13 = (object)System.Type.Missing;
-                    doc.Close(ref object15, ref object14, ref object13);
+                    if (docs.Count > openCount)
+                        doc.Close(ref object15, ref object14, ref object13);
                     return success;
                 }
                 else
@@ -224,11 +226,13 @@ namespace NetSignWordAddin.Public
 
         /// <summary>
         /// Opens srcDocFileNAme and compares it with currentDoc at word level into a new document.
-        /// The source is then closed without saving and the result is activated.
+        /// The source is then closed without saving, unless the user already had it open, and the
+        /// result is activated.
         /// </summary>
         public static void CompareDocsDiff(Microsoft.Office.Interop.Word.Document currentDoc, string srcDocFileNAme)
         {
             var doc1 = WordApp.Documents;
+            int openCount = doc1.Count;
 
             object object0 = (object)srcDocFileNAme, object1 = (object)System.Type.Missing,
                 object2 = (object)System.Type.Missing,
@@ -243,6 +247,7 @@ namespace NetSignWordAddin.Public
             var doc1Master = doc1.Open(ref object0, ref object1, ref object2, ref object3, ref object4, ref object5,
                 ref object6, ref object7, ref object8, ref object9, ref object10, ref object11, ref object12,
                 ref object13, ref object14, ref object15);
+            bool opened = doc1.Count > openCount;
 
             var docNew = WordApp.CompareDocuments(doc1Master, currentDoc,
                 WdCompareDestination.wdCompareDestinationNew,
@@ -262,7 +267,8 @@ namespace NetSignWordAddin.Public
             WordApp.ActiveWindow.View.SplitSpecial = WdSpecialPane.wdPaneRevisions;
             WordApp.ActiveWindow.ShowSourceDocuments = WdShowSourceDocuments.wdShowSourceDocumentsNone;
 
-            doc1Master.Close(false);
+            if (opened)
+                doc1Master.Close(false);
 
 
             docNew.Activate();

@@ -48,12 +48,13 @@ namespace NetSignWordAddin.UI
             try
             {
                 // The image is re-saved as PNG at the fixed path so later runs find it.
-                System.Drawing.Image im = System.Drawing.Image.FromFile(bitmapFile);
-                im.Save(signatureFilePath, System.Drawing.Imaging.ImageFormat.Png);
+                using (System.Drawing.Image im = System.Drawing.Image.FromFile(bitmapFile))
+                    im.Save(signatureFilePath, System.Drawing.Imaging.ImageFormat.Png);
             }
             catch (Exception ex)
             {
                 Public.Helper.ErrLog(ex);
+                return;
             }
 
 

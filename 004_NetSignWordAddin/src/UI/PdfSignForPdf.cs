@@ -35,7 +35,8 @@ namespace NetSignWordAddin.UI
 
         /// <summary>
         /// Async void, so the using block in the static caller disposes this object and returns at
-        /// the first await, and exceptions after that point do not reach its catch.
+        /// the first await, and exceptions after that point do not reach its catch; the signing
+        /// logs its own.
         /// </summary>
         public async void StartTask(bool skipAlertMessage = false)
         {
@@ -64,17 +65,23 @@ namespace NetSignWordAddin.UI
             // The output name is made unique so an earlier signed copy is not overwritten.
             pdfFileNameFinal = FileIO.AssertUniqueFileName(pdfFileNameFinal);
             
+            bool signRes = false;
             await Task.Run(() => {
-                PdfWrapper pw = new PdfWrapper();
-                bool signRes = pw.SignPdfFile(pdfFileNameSource, pdfFileNameFinal, false,false);
-                // The signing result is not acted on, so the success form below is shown even when
-                // signing fails.
-                if (!signRes)
+                try
                 {
+                    PdfWrapper pw = new PdfWrapper();
+                    signRes = pw.SignPdfFile(pdfFileNameSource, pdfFileNameFinal, false,false);
+                }
+                catch (Exception ex)
+                {
+                    Public.Helper.ErrLog(ex);
                 }
             });
 
             WaitScreenMaker.Hide();
+            // As in signing for the court, a failure shows nothing.
+            if (!signRes)
+                return;
             PostActionMaker.ShowPostActionForm("חתימת המסמך הסתיימה בהצלחה", "בחר מה תרצה לעשות כעת", pdfFileNameFinal);
 
         }

@@ -32,7 +32,8 @@ namespace NetSignWordAddin.UI
 
         /// <summary>
         /// Converts the document to PDF and signs it into the signed-documents folder. An optional
-        /// confirmation dialog comes first, and the finish dialog comes last.
+        /// confirmation dialog comes first, and the finish dialog comes last, after a signing that
+        /// worked.
         /// </summary>
         public async void StartTask(bool skipAlertMessage = false)
         {
@@ -49,6 +50,7 @@ namespace NetSignWordAddin.UI
 
             string pdfFileNameTemp = string.Empty;
             string pdfFileNameFinal = string.Empty;
+            bool signed = false;
 
             // Conversion and signing run off the UI thread so the wait screen stays responsive.
             // The await brings execution back to the UI thread before the screen is hidden.
@@ -67,20 +69,24 @@ namespace NetSignWordAddin.UI
                     pdfFileNameFinal = NetSignRepository.Shared.FileIO.AssertUniqueFileName(pdfFileNameFinal);
 
                     var successed = WordExtender.SaveDocAsPdf(DocFileName, pdfFileNameTemp);
+                    if (!successed) return;
 
                     var pdfWrapper = new PdfWrapper();
                     // Signing reads the temp PDF and writes the signed result to the final path.
                     var successed2 = pdfWrapper.SignPdfFile(pdfFileNameTemp, pdfFileNameFinal, true, false);
                     if (!successed2) return;
+                    signed = true;
                 }
                 catch (Exception ex)
                 {
-                    throw ex;
+                    Helper.ErrLog(ex);
                 }
             });
            
 
             WaitScreenMaker.Hide();
+            // As in signing for the court, a failure shows nothing.
+            if (!signed) return;
 
             PostActionMaker.ShowPostActionForm("חתימת המסמך הסתיימה בהצלחה", "בחר מה תרצה לעשות כעת", pdfFileNameFinal);
 

@@ -97,6 +97,7 @@ namespace NetSignWordAddin.UI
             var frm = new frmNetSignFinalize("ברכותינו! המסמך נחתם בהצלחה!", "בחר בעזרת הלחצנים, מה תרצה לעשות כעת.");
             var result = frm.ShowDialog();
             var action = frm.Result;
+            frm.Dispose();
             frm = null;
 
             switch (action)

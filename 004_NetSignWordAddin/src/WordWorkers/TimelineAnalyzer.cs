@@ -71,8 +71,8 @@ namespace NetSignWordAddin.WordWorkers
         {
             try
             {
-                // Every failure, including one in the viewer launch, is logged by the catch below
-                // and not shown to the user.
+                // Every failure, including one in the viewer launch, is logged by the catch below,
+                // which closes the wait screen, and not shown to the user.
                 using (TimelineAnalyzer ta = new TimelineAnalyzer())
                 {
                     UI.WaitScreenMaker.Show("מנתח אירועים ותאריכים, אנא המתן...");
@@ -97,6 +97,7 @@ namespace NetSignWordAddin.WordWorkers
             catch (Exception ex)
             {
                 Public.Helper.ErrLog(ex);
+                UI.WaitScreenMaker.Hide();
             }
 
 
@@ -226,10 +227,12 @@ namespace NetSignWordAddin.WordWorkers
             // quotes with its own quote marks removed so the argument is not split.
             psi.Arguments = dateStart.ToString("yyyyMMdd") + " " + dateEnd.ToString("yyyyMMdd") + " " + @"""" + DocTitle.Replace("\"", "") + @"""";            
             
-            Process process = Process.Start(psi);
-            // Waits up to 10 seconds for the viewer to become ready before the wait screen is
-            // hidden.
-            process.WaitForInputIdle(10000);
+            using (Process process = Process.Start(psi))
+            {
+                // Waits up to 10 seconds for the viewer to become ready before the wait screen is
+                // hidden.
+                process.WaitForInputIdle(10000);
+            }
         }
 
         
