@@ -292,9 +292,8 @@ public class Input : UserControl
         int labelWidth;
         int textboxHeight;
         int textareaHeight;
-        SizeF textSizeF = g.MeasureString(textboxFormat, drawFont);
 
-        textboxWidth = (int)textSizeF.Width;
+        textboxWidth = (int)g.MeasureString(textboxFormat, drawFont).Width;
         labelWidth = (int)g.MeasureString(labelFormat, drawFont).Width;
         textboxHeight = txt.Height;
         textareaHeight = textboxHeight;
