@@ -38,7 +38,7 @@ namespace LegalNetLib.Data
             try
             {
                 string SQL = string.Format("SELECT OBJECT_ID('dbo.{0}')", tblName.Replace("'", "''"));
-                return Helper.nzInt(this.ExecuteScalar(SQL, 0)) == 0 ? false : true;
+                return Helper.nzInt(this.ExecuteScalar(SQL, 0)) != 0;
             }
             catch (Exception)
             {

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Win32;
 
 using LegalNetLib.Shared;
-using LegalNetLib.Data;
 using NetSignRepository.Shared;
 
 namespace LegalNetLib.Data

@@ -62,7 +62,7 @@ namespace LegalNetLib.Models
             if (this.ID == 0)
             {
                 Console.WriteLine(db.GetConnectionState());
-                this.ID = (int)db.ExecuteNonQuery(sqlCmd);
+                this.ID = db.ExecuteNonQuery(sqlCmd);
             }
             else
             {

@@ -16,7 +16,7 @@ namespace LegalNetLib.Shared
 
         public static DirectoryInfo GetDirectoryForImages()
         {
-            DirectoryInfo DirImages = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToString(), @"NetSign\Images"));
+            DirectoryInfo DirImages = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"NetSign\Images"));
             CreateDirecotrySafe(DirImages.FullName);
 
             return DirImages;
@@ -35,7 +35,7 @@ namespace LegalNetLib.Shared
             while (exists)
             {
                 string randomName = random.Next(999999999).ToString();
-                tempWork = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToString(), @"NetSign\Work", randomName));
+                tempWork = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"NetSign\Work", randomName));
                 exists = tempWork.Exists;
             }
 
@@ -57,7 +57,7 @@ namespace LegalNetLib.Shared
             string day = DateTime.Today.ToString("dd");
 
             DirectoryInfo pleaFileDir = new DirectoryInfo(
-                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString(), @"Legal NetSign\בקשות עם נספחים", year, month, day));
+                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), @"Legal NetSign\בקשות עם נספחים", year, month, day));
 
 
             CreateDirecotrySafe(pleaFileDir.FullName);
@@ -72,7 +72,7 @@ namespace LegalNetLib.Shared
             string day = DateTime.Today.ToString("dd");
 
             DirectoryInfo pleaFileDir = new DirectoryInfo(
-                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString(), @"Legal NetSign\חתימות PDF", year, month, day));
+                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), @"Legal NetSign\חתימות PDF", year, month, day));
 
 
             CreateDirecotrySafe(pleaFileDir.FullName);
@@ -87,7 +87,7 @@ namespace LegalNetLib.Shared
             string day = DateTime.Today.ToString("dd");
 
             DirectoryInfo pleaFileDir = new DirectoryInfo(
-                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString(), @"Legal NetSign\חתימות לנט המשפט", year, month, day));
+                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), @"Legal NetSign\חתימות לנט המשפט", year, month, day));
 
 
             CreateDirecotrySafe(pleaFileDir.FullName);

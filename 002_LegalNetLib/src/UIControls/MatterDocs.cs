@@ -231,18 +231,18 @@ namespace LegalNetLib.UIControls
         {
             // The handler is copied to a local so an unsubscribe between the null check and the
             // call cannot make it null.
-            EventHandler<DVDocSelectedEventArgs> filterd = DocSelected;
-            if (filterd != null)
+            EventHandler<DVDocSelectedEventArgs> handler = DocSelected;
+            if (handler != null)
             {
-                filterd(this, e);
+                handler(this, e);
             }
         }
         protected virtual void OnDocDblClick(DVDocSelectedEventArgs e)
         {
-            EventHandler<DVDocSelectedEventArgs> filterd = DocDblClick;
-            if (filterd != null)
+            EventHandler<DVDocSelectedEventArgs> handler = DocDblClick;
+            if (handler != null)
             {
-                filterd(this, e);
+                handler(this, e);
             }
         }
 

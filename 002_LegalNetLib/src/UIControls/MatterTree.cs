@@ -538,7 +538,7 @@ namespace LegalNetLib.UIControls
                 // move to the top. The bool sort puts true first and LINQ ordering is stable, so
                 // each group keeps the SQL ORDER BY order. For example, with query "12", case 1203
                 // comes before 3120.
-                items = items.Where(x => x.CaseTypeID != 77).OrderByDescending(x => x.CaseNum.ToLowerInvariant().StartsWith(SearchQuery.ToLowerInvariant())).Select(x => x).ToList();
+                items = items.Where(x => x.CaseTypeID != 77).OrderByDescending(x => x.CaseNum.ToLowerInvariant().StartsWith(SearchQuery.ToLowerInvariant())).ToList();
             }
 
             return items;

@@ -28,7 +28,7 @@ namespace LegalNetLib.UIForms
     {
       InitializeComponent();
       matterDocs1.FilterExtentions = null;
-      this.Shown += frmOpenDoc_Shown;
+      this.Shown += frmSaveDocVersion_Shown;
       matterDocs1.DocSelected += matterDocs1_DocSelected;
       matterDocs1.DocDblClick += matterDocs1_DocDblClick;
       MatterTree.MatterSelected += matterTree1_MatterSelected;
@@ -72,7 +72,7 @@ namespace LegalNetLib.UIForms
       Task.Factory.StartNew(() => matterDocs1.ShowDocs(e.Matter));
     }
 
-    void frmOpenDoc_Shown(object sender, EventArgs e)
+    void frmSaveDocVersion_Shown(object sender, EventArgs e)
     {
             this.Activate();
             // Tree loading starts only after the first display, on a background task, so the form

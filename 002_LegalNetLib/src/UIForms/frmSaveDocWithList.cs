@@ -29,15 +29,15 @@ namespace LegalNetLib.UIForms
 
             //tree - select event
             MatterTree.MatterSelected += MatterTree_MatterSelected;
-            this.Shown += frmSaveDoc_Shown;
-            this.FormClosing += frmSaveDoc_FormClosing;
+            this.Shown += frmSaveDocWithList_Shown;
+            this.FormClosing += frmSaveDocWithList_FormClosing;
         }
 
         /// <summary>
         /// A single planned abort cancels one close, and the flag is reset so the next close goes
         /// ahead.
         /// </summary>
-        private void frmSaveDoc_FormClosing(object sender, FormClosingEventArgs e)
+        private void frmSaveDocWithList_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (this.IsAbortFormClose)
             {
@@ -52,7 +52,7 @@ namespace LegalNetLib.UIForms
         /// Brings the dialog to the front, then loads the tree off the UI thread so showing the
         /// dialog is not held up.
         /// </summary>
-        void frmSaveDoc_Shown(object sender, EventArgs e)
+        void frmSaveDocWithList_Shown(object sender, EventArgs e)
         {
             this.Activate();
 

@@ -32,8 +32,7 @@ namespace LegalNetLib.WorkFlow
                 {               
                     // Only Cancel counts as a refusal; any other result reads the dialog's model.
                     if (frm.ShowDialog() == DialogResult.Cancel) return null;
-                    ActDocument doc = frm.Datamodel.Document;
-                    return doc;
+                    return frm.Datamodel.Document;
                 }
             }
             catch (Exception ex)
@@ -55,8 +54,7 @@ namespace LegalNetLib.WorkFlow
                 {
                     Result = frm.ShowDialog();
                     if (Result == DialogResult.Cancel) return null;
-                    ActDocument doc = frm.Datamodel.Document;
-                    return doc;
+                    return frm.Datamodel.Document;
                 }
             }
             catch (Exception ex)
