@@ -77,7 +77,7 @@ namespace NetSignRepository
             try
             {
                 string SQL = string.Format("SELECT COUNT(*) FROM sqlite_master WHERE type='table' and name = '{0}' COLLATE NOCASE", tblName);
-                return Helper.nzInt(ExecuteScalar(SQL)) == 0 ? false : true;
+                return Helper.nzInt(ExecuteScalar(SQL)) != 0;
             }
             catch (Exception)
             {
@@ -118,28 +118,25 @@ namespace NetSignRepository
 
         public SQLiteDataReader ExecuteReader(string SQL)
         {
-            SQLiteCommand executeProc = new SQLiteCommand();
-            executeProc = SQLconnect.CreateCommand();
-            executeProc.CommandText = SQL.ToString();
+            SQLiteCommand executeProc = SQLconnect.CreateCommand();
+            executeProc.CommandText = SQL;
 
-            var rteaderData = executeProc.ExecuteReader(CommandBehavior.Default);
+            var readerData = executeProc.ExecuteReader(CommandBehavior.Default);
             executeProc.Dispose();
-            return rteaderData;
+            return readerData;
         }
         public void ExecuteNonQuery(string SQL)
         {
-            SQLiteCommand executeProc = new SQLiteCommand();
-            executeProc = SQLconnect.CreateCommand();
-            executeProc.CommandText = SQL.ToString();
+            SQLiteCommand executeProc = SQLconnect.CreateCommand();
+            executeProc.CommandText = SQL;
 
             executeProc.ExecuteNonQuery();
             executeProc.Dispose();
         }
         public string ExecuteScalar(string SQL)
         {
-            SQLiteCommand executeProc = new SQLiteCommand();
-            executeProc = SQLconnect.CreateCommand();
-            executeProc.CommandText = SQL.ToString();
+            SQLiteCommand executeProc = SQLconnect.CreateCommand();
+            executeProc.CommandText = SQL;
 
             object rData = executeProc.ExecuteScalar();
             string strVal = "";
@@ -154,9 +151,8 @@ namespace NetSignRepository
 
         public DataTable ExecuteDataTable(string sql)
         {
-            SQLiteCommand executeProc = new SQLiteCommand();
-            executeProc = SQLconnect.CreateCommand();
-            executeProc.CommandText = sql.ToString();
+            SQLiteCommand executeProc = SQLconnect.CreateCommand();
+            executeProc.CommandText = sql;
 
             SQLiteDataAdapter sda = new SQLiteDataAdapter(executeProc);
             DataSet ds = new DataSet();
@@ -186,17 +182,17 @@ namespace NetSignRepository
 
         public InsertCommand ConvertToInsert()
         {
-            var uCommand = new InsertCommand(TableName);
-            uCommand.WhereStatement = WhereStatement;
+            var iCommand = new InsertCommand(TableName);
+            iCommand.WhereStatement = WhereStatement;
             foreach (var item in Items)
             {
                 InsertItem iItem = new InsertItem();
                 iItem.DataType = item.DataType;
                 iItem.Field = item.Field;
                 iItem.Value = item.Value;
-                uCommand.Items.Add(iItem);
+                iCommand.Items.Add(iItem);
             }
-            return uCommand;
+            return iCommand;
         }
         public override string ToString()
         {
@@ -237,14 +233,14 @@ namespace NetSignRepository
 
         public UpdateCommand ConvertToUpdate()
         {
-            var iCommand = new UpdateCommand(TableName);
-            iCommand.WhereStatement = WhereStatement;
+            var uCommand = new UpdateCommand(TableName);
+            uCommand.WhereStatement = WhereStatement;
             foreach (var item in Items)
             {
                 UpdateItem uItem = new UpdateItem(item.Field, item.Value, item.DataType);
-                iCommand.Items.Add(uItem);
+                uCommand.Items.Add(uItem);
             }
-            return iCommand;
+            return uCommand;
         }
 
         public override string ToString()
@@ -257,7 +253,7 @@ namespace NetSignRepository
             sb.AppendFormat("INSERT INTO {0}", TableName);
             foreach (var item in Items)
             {
-                string f = (item.GetFieldPartForSQL());
+                string f = item.GetFieldPartForSQL();
                 if (f.Length > 0)
                 {
                     FieldsList.Add(f);
@@ -353,10 +349,10 @@ namespace NetSignRepository
                 case enmDataTypes.dtUnicode:
                     return "N'" + Value.Replace("'", "''") + "'";
                 case enmDataTypes.dtDate:
-                    System.DateTime oDate123499999 = new System.DateTime();
-                    if (TryParseDate(Value, out oDate123499999))
+                    System.DateTime dtDate = new System.DateTime();
+                    if (TryParseDate(Value, out dtDate))
                     {
-                        return "'" + oDate123499999.ToString("yyyyMMdd") + "'";
+                        return "'" + dtDate.ToString("yyyyMMdd") + "'";
                     }
                     break;
                 case enmDataTypes.dtDateTime:

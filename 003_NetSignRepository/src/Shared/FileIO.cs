@@ -25,7 +25,7 @@ namespace NetSignRepository.Shared
         }
         public static DirectoryInfo GetDirectoryForImages()
         {
-            string s = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToString(), "NetSign", "Images");
+            string s = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NetSign", "Images");
             FileIO.CreateDirecotrySafe(s);
             DirectoryInfo d = new DirectoryInfo(s);
             return d;
@@ -38,7 +38,7 @@ namespace NetSignRepository.Shared
             while (stillExist)
             {
                 string name = rnd.Next(999999999).ToString();
-                Di = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).ToString(), "NetSign", "Work", name));
+                Di = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NetSign", "Work", name));
                 stillExist = Di.Exists;
             }
 
@@ -52,7 +52,7 @@ namespace NetSignRepository.Shared
             string monthName = DateTime.Today.ToString("MM MMM");
             string dayName = DateTime.Today.ToString("dd");
             //\\Documents\\Legal NetSign\\בקשות עם נספחים\\2012\\02\\01
-            string s = Path.Combine(new string[] {Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString(),"Legal NetSign", "בקשות עם נספחים", yearName, monthName, dayName });
+            string s = Path.Combine(new string[] {Environment.GetFolderPath(Environment.SpecialFolder.Personal),"Legal NetSign", "בקשות עם נספחים", yearName, monthName, dayName });
             FileIO.CreateDirecotrySafe(s);
             DirectoryInfo d = new DirectoryInfo(s);
             return d;
@@ -65,7 +65,7 @@ namespace NetSignRepository.Shared
 
 
 
-            string s = Path.Combine(new string[] { Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString(), "Legal NetSign", "חתימות PDF", yearName, monthName, dayName });
+            string s = Path.Combine(new string[] { Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Legal NetSign", "חתימות PDF", yearName, monthName, dayName });
             FileIO.CreateDirecotrySafe(s);
             DirectoryInfo d = new DirectoryInfo(s);
             return d;
@@ -77,7 +77,7 @@ namespace NetSignRepository.Shared
             string monthName = DateTime.Today.ToString("MM MMM");
             string dayName = DateTime.Today.ToString("dd");
 
-            string s = Path.Combine(new string[] { Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString(), "Legal NetSign", "חתימות לנט המשפט", yearName, monthName, dayName });
+            string s = Path.Combine(new string[] { Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Legal NetSign", "חתימות לנט המשפט", yearName, monthName, dayName });
             FileIO.CreateDirecotrySafe(s);
             DirectoryInfo d = new DirectoryInfo(s);
             return d;
@@ -206,9 +206,7 @@ namespace NetSignRepository.Shared
                         int moveFileCount = 0;
                         do
                         {
-                            string _dirname = TargetDir.FullName;
-                            int _i = moveFileCount++;
-                            targetFileName = Path.Combine(_dirname, _i.ToString() + "_" + fi.Name);
+                            targetFileName = Path.Combine(TargetDir.FullName, (moveFileCount++).ToString() + "_" + fi.Name);
                             try
                             {
                                 fi.MoveTo(targetFileName);
@@ -258,41 +256,41 @@ namespace NetSignRepository.Shared
         }
         private static string GetFilterString(string[] filter)
         {
-            List<String> flt = new List<string>();
+            List<String> filterList = new List<string>();
             foreach (string ext in filter)
             {
-                string n1 = string.Format("*.{0}", ext.ToLower());
-                string n2 = string.Format("*.{0}", ext.ToLower());
-                string n3 = ext.ToUpper();
-                var ext1 = ext.Split(',');
-                for (int i = 0; i < ext1.Length; i++)
+                string desc = string.Format("*.{0}", ext.ToLower());
+                string value = string.Format("*.{0}", ext.ToLower());
+                string displayName = ext.ToUpper();
+                var subFilters = ext.Split(',');
+                for (int i = 0; i < subFilters.Length; i++)
                 {
-                    ext1[i] = string.Format("*.{0}", ext1[i].ToLower());
+                    subFilters[i] = string.Format("*.{0}", subFilters[i].ToLower());
                 }
-                if (ext1.Length > 1)
+                if (subFilters.Length > 1)
                 {
-                    n1 = string.Format("({0})", String.Join(",", ext1));
-                    n2 = string.Format("{0}", String.Join(";", ext1));
+                    desc = string.Format("({0})", String.Join(",", subFilters));
+                    value = string.Format("{0}", String.Join(";", subFilters));
                 }
 
                 if (ext.ToLower() == "doc,docx")
                 {
-                    n3 = "Micosoft Word";
+                    displayName = "Micosoft Word";
                 }
                 else if (ext.ToLower() == "*")
                 {
-                    n3 = "All";
+                    displayName = "All";
                 }
-                else if (ext1.Length > 1)
+                else if (subFilters.Length > 1)
                 {
-                    n3 = "All";
+                    displayName = "All";
                 }
 
-                flt.Add(string.Format("{0} files {1}|{2}", n3, n1, n2));
+                filterList.Add(string.Format("{0} files {1}|{2}", displayName, desc, value));
             }
 
 
-            return String.Join("|", flt.ToArray());
+            return String.Join("|", filterList.ToArray());
         }
         public static void ShowFolder(string folder)
         {
