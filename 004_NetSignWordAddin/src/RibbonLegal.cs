@@ -281,7 +281,7 @@ namespace NetSignWordAddin
         {
             try
             {
-                int testf = LocalRepository.GetLogSignCount(30);
+                LocalRepository.GetLogSignCount(30);
                 
                 ClickOnceHelper.UpdateWithCheckForUpdate();
             }

@@ -118,29 +118,20 @@ namespace NetSignWordAddin.Public
                 {
                     var docs = WordApp.Documents;
                     int openCount = docs.Count;
-                    object object0 = (object)docFullName, object1 = (object)System.Type.Missing,
-                        object2 = (object)System.Type.Missing,
-                        object3 = (object)System.Type.Missing, object4 = (object)System.Type.Missing,
-                        object5 = (object)System.Type.Missing, object6 = (object)System.Type.Missing,
-                        object7 = (object)System.Type.Missing, object8 = (object)System.Type.Missing,
-                        object9 = (object)System.Type.Missing, object10 = (object)System.Type.Missing,
-                        object11 = (object)System.Type.Missing, object12 = (object)System.Type.Missing,
-                        object13 = (object)System.Type.Missing, object14 = (object)System.Type.Missing,
-                        object15 = (object)System.Type.Missing;
-                    docs.Open(ref object0, ref object1, ref object2, ref object3, ref object4, ref object5,
-                        ref object6, ref object7, ref object8, ref object9, ref object10, ref object11, ref object12,
-                        ref object13, ref object14, ref object15);
+                    object fileName = docFullName;
+                    object missing = System.Type.Missing;
+                    docs.Open(ref fileName, ref missing, ref missing, ref missing, ref missing, ref missing,
+                        ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
+                        ref missing, ref missing, ref missing);
 
                     var success = WordMenuExportAsFixedFormat(pdfFullName);
 
                     // Open makes the new document active, so ActiveDocument here is the one just
                     // opened.
                     var doc = WordApp.ActiveDocument;
-                    object15 = Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges;
-                    object14 = (object)System.Type.Missing;
-                    object13 = (object)System.Type.Missing;
+                    object saveChanges = Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges;
                     if (docs.Count > openCount)
-                        doc.Close(ref object15, ref object14, ref object13);
+                        doc.Close(ref saveChanges, ref missing, ref missing);
                     return success;
                 }
                 else
@@ -167,14 +158,14 @@ namespace NetSignWordAddin.Public
             var docName = WordApp.ActiveDocument.Name;
             var fileName = Path.Combine(appDir, docName + ".pdf");
 
-            var fileNameZip = new FileInfo(fileName);
+            var fiPdf = new FileInfo(fileName);
             var iteration = 1;
-            while (fileNameZip.Exists)
-                fileNameZip = new FileInfo(Path.Combine(appDir, (iteration++).ToString() + "_" + docName + ".pdf"));
+            while (fiPdf.Exists)
+                fiPdf = new FileInfo(Path.Combine(appDir, (iteration++).ToString() + "_" + docName + ".pdf"));
 
-            var success = WordMenuExportAsFixedFormat(fileNameZip.FullName);
+            var success = WordMenuExportAsFixedFormat(fiPdf.FullName);
 
-            return fileNameZip;
+            return fiPdf;
         }
 
         //----------------------------------------------------------
@@ -195,7 +186,7 @@ namespace NetSignWordAddin.Public
                 var from = 1;
                 var to = 1;
                 var item = WdExportItem.wdExportDocumentContent;
-                var includeDocProps = false; ;
+                var includeDocProps = false;
 
                 var createBookmarks = WdExportCreateBookmarks.wdExportCreateNoBookmarks;
                 var keepIRM = true;
@@ -225,31 +216,24 @@ namespace NetSignWordAddin.Public
         }
 
         /// <summary>
-        /// Opens srcDocFileNAme and compares it with currentDoc at word level into a new document.
+        /// Opens srcDocFileName and compares it with currentDoc at word level into a new document.
         /// The source is then closed without saving, unless the user already had it open, and the
         /// result is activated.
         /// </summary>
-        public static void CompareDocsDiff(Microsoft.Office.Interop.Word.Document currentDoc, string srcDocFileNAme)
+        public static void CompareDocsDiff(Microsoft.Office.Interop.Word.Document currentDoc, string srcDocFileName)
         {
-            var doc1 = WordApp.Documents;
-            int openCount = doc1.Count;
+            var docs = WordApp.Documents;
+            int openCount = docs.Count;
 
-            object object0 = (object)srcDocFileNAme, object1 = (object)System.Type.Missing,
-                object2 = (object)System.Type.Missing,
-                object3 = (object)System.Type.Missing, object4 = (object)System.Type.Missing,
-                object5 = (object)System.Type.Missing, object6 = (object)System.Type.Missing,
-                object7 = (object)System.Type.Missing, object8 = (object)System.Type.Missing,
-                object9 = (object)System.Type.Missing, object10 = (object)System.Type.Missing,
-                object11 = (object)System.Type.Missing, object12 = (object)System.Type.Missing,
-                object13 = (object)System.Type.Missing, object14 = (object)System.Type.Missing,
-                object15 = (object)System.Type.Missing;
+            object fileName = srcDocFileName;
+            object missing = System.Type.Missing;
 
-            var doc1Master = doc1.Open(ref object0, ref object1, ref object2, ref object3, ref object4, ref object5,
-                ref object6, ref object7, ref object8, ref object9, ref object10, ref object11, ref object12,
-                ref object13, ref object14, ref object15);
-            bool opened = doc1.Count > openCount;
+            var srcDoc = docs.Open(ref fileName, ref missing, ref missing, ref missing, ref missing, ref missing,
+                ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
+                ref missing, ref missing, ref missing);
+            bool opened = docs.Count > openCount;
 
-            var docNew = WordApp.CompareDocuments(doc1Master, currentDoc,
+            var docNew = WordApp.CompareDocuments(srcDoc, currentDoc,
                 WdCompareDestination.wdCompareDestinationNew,
                 WdGranularity.wdGranularityWordLevel,
                 true,
@@ -268,7 +252,7 @@ namespace NetSignWordAddin.Public
             WordApp.ActiveWindow.ShowSourceDocuments = WdShowSourceDocuments.wdShowSourceDocumentsNone;
 
             if (opened)
-                doc1Master.Close(false);
+                srcDoc.Close(false);
 
 
             docNew.Activate();

@@ -18,10 +18,10 @@ namespace NetSignWordAddin.UI
         {
             try
             {
-                using (var frm = new PdfSignMaker())
+                using (var maker = new PdfSignMaker())
                 {
-                    frm.DocFileName = docFileName;
-                    frm.StartTask(skipAlertMessage);
+                    maker.DocFileName = docFileName;
+                    maker.StartTask(skipAlertMessage);
                 }
             }
             catch (Exception ex)

@@ -20,10 +20,10 @@ namespace NetSignWordAddin.UI
         {
             try
             {
-                using (var frm = new PleaMaker())
+                using (var maker = new PleaMaker())
                 {
-                    frm.DocFileName = docFileName;
-                    frm.StartTask();
+                    maker.DocFileName = docFileName;
+                    maker.StartTask();
                 }
             }
             catch (Exception ex)
@@ -101,7 +101,7 @@ namespace NetSignWordAddin.UI
         {
             using (var frmSignPlea = new frmSignPlea(DataModel))
             {
-                var result = frmSignPlea.ShowDialog();
+                frmSignPlea.ShowDialog();
                 DataModel = frmSignPlea.DataModel;
                 return frmSignPlea.Result;
             }

@@ -20,21 +20,21 @@ namespace NetSignWordAddin.UI
         /// </summary>
         public static void ShowPostActionForm(string title, string subTitle, string fileName)
         {
-            using (var frm = new PostActionMaker())
+            using (var maker = new PostActionMaker())
             {
-                frm.Title = title;
-                frm.SubTitle = subTitle;
+                maker.Title = title;
+                maker.SubTitle = subTitle;
 
-                using (var frmAction = new frmNetSignFinalize(frm.Title, frm.SubTitle))
+                using (var frmAction = new frmNetSignFinalize(maker.Title, maker.SubTitle))
                 {
-                    var result = frmAction.ShowDialog();
-                    frm.Result = frmAction.Result;
+                    frmAction.ShowDialog();
+                    maker.Result = frmAction.Result;
                 }
 
                 var fiSgn = new FileInfo(fileName);
                 if (!fiSgn.Exists) return;
 
-                frm.DocResultAction(fiSgn);
+                maker.DocResultAction(fiSgn);
             }
         }
 
@@ -95,7 +95,7 @@ namespace NetSignWordAddin.UI
             NetSignRepository.LocalRepository.LogSignAction(fiSgn.FullName);
 
             var frm = new frmNetSignFinalize("ברכותינו! המסמך נחתם בהצלחה!", "בחר בעזרת הלחצנים, מה תרצה לעשות כעת.");
-            var result = frm.ShowDialog();
+            frm.ShowDialog();
             var action = frm.Result;
             frm.Dispose();
             frm = null;

@@ -199,7 +199,7 @@ namespace NetSignWordAddin.WordWorkers
 
             dateStart = Items[0].DateTimeline;
             dateEnd = Items[Items.Count-1].DateTimeline;
-            XElement csvFile = new XElement("data");
+            XElement eventsXml = new XElement("data");
             foreach (TimeLineItem item in Items)
             {
                 // Each item measures its day offset from the earliest date, for example 10/1/2020
@@ -209,13 +209,13 @@ namespace NetSignWordAddin.WordWorkers
                 // even when other items share its date.
                 if (item == Items[Items.Count-1])
                     item.IsLastItem = true;
-                csvFile.Add(item.getEventElement());
+                eventsXml.Add(item.getEventElement());
             }
 
 
             // Carriage-return entities are removed from the serialized XML, and so is any "&quot"
             // text.
-            Events = csvFile.ToString().Replace("&#xD;", "").Replace("&quot", "");
+            Events = eventsXml.ToString().Replace("&#xD;", "").Replace("&quot", "");
 
             System.IO.File.WriteAllText(tmpFileName, Events, Encoding.UTF8);            
         }
